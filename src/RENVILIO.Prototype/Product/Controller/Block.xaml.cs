@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+namespace RENVILIO.PRODUCT.Controller
+{
+    /// <summary>
+    /// Block.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class Block : UserControl
+    {
+        public Block()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public class Common
+{
+    public string TotalQuery { get; set; }
+    public string sVal { get; set; }
+}
