@@ -1,4 +1,3 @@
-using LIB;
 using System.Windows;
 
 namespace RENVILIO.ENTITIES

@@ -14,10 +14,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.ComponentModel;
 using System.Threading;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.Native;
 
 namespace RENVILIO.PRODUCT
 {

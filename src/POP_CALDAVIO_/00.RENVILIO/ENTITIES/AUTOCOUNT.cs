@@ -1,4 +1,3 @@
-using LIB;
 
 namespace RENVILIO.ENTITIES
 {

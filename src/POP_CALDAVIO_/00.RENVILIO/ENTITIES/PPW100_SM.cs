@@ -1,5 +1,4 @@
 using System;
-using LIB;
 using System.Windows;
 
 namespace RENVILIO.ENTITIES

@@ -1,5 +1,4 @@
 using System;
-using LIB;
 
 namespace RENVILIO.ENTITIES
 {

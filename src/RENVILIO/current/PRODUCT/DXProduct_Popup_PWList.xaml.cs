@@ -52,7 +52,7 @@ namespace RENVILIO.PRODUCT
                     Title = "공정이동표 출력",
                     WindowStartupLocation = WindowStartupLocation.CenterScreen,
                     WindowStyle = WindowStyle.None,
-                    Content = new DXProduct_PrintGongjung_UnSelect(wo_no, "", prc_cd, itm_nm, "", mc_cd, ref_wono)
+                    Content = new DXProduct_PrintGongjung(wo_no, "", mc_cd, itm_nm, "", ref_wono)
                 };
                 Win.ShowDialog();
 

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Threading;
 using DevExpress.Xpf;
 using DevExpress.Xpf.LayoutControl;
-using DevExpress.Xpf.Controls;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.WindowsUI;
 using System.Windows.Media.Animation;

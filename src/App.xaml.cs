@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace RENVILIO
+{
+    public partial class App : Application
+    {
+    }
+}

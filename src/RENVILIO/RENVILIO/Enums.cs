@@ -1,0 +1,71 @@
+namespace RENVILIO
+{
+    // 대상 DB (DXProc.setSqlConnString)
+    public enum eDB
+    {
+        ERP,
+        QMS,
+        POP
+    }
+
+    // 저장 프로시저 이름: DbMSSQL 이 procedure.ToString() 으로 호출
+    public enum eSP
+    {
+        COUNT_AUTOSUM_GET,
+        COUNT_BOARD_GET,
+        COUNT_SET2,
+        PAC_DEL,
+        PAC_GET,
+        PAC_SET,
+        PAD_GET,
+        PAD_SET,
+        PAR_DEL,
+        PAR_GET,
+        PAR_SET,
+        PAS_DEL,
+        PAS_GET,
+        PAS_SET,
+        PMatching_GET,
+        POP_GET_BCV190,
+        POP_GET_Device,
+        POP_GET_Device_Barrel,
+        POP_GET_Device_Press,
+        POP_GET_MMB200,
+        POP_GET_MMS100,
+        POP_GET_PBOARD,
+        POP_GET_PPB200,
+        POP_GET_PPB200D,
+        POP_GET_PPB200_2,
+        POP_GET_PPC100_SM,
+        POP_GET_PPZ100,
+        POP_GET_PPZ110,
+        POP_GET_PPZ120,
+        POP_GET_QM200,
+        POP_GET_QMB300,
+        POP_GET_QMC130,
+        POP_GET_QMC300,
+        POP_GET_QMZ800,
+        POP_GET_QMZ810,
+        POP_GET_SCR150,
+        POP_GET_SDB150,
+        POP_SET_BOX100,
+        POP_SET_BOX120,
+        POP_SET_PPC100_SM,
+        POP_SET_PPC200_SM,
+        POP_SET_PPW100_SM,
+        POP_SET_QMC100,
+        POP_SET_QMC300,
+        POP_SET_QMP100_SM,
+        POP_SET_V2_PPC100_Work,
+        POP_SET_V2_PPC110SM_2_PPC110,
+        POP_SET_V2_PPW100SSM_2_PPW100,
+        POP_SET_V2_QMP100SM_2_QMP100,
+        PPB200_GET,
+        PPB200_GET_STATUS,
+        PPB200_SET,
+        PPB200_SET2,
+        SDB150_GET,
+        SDB150_SET,
+        UNOPERLIST_GET,
+    }
+}
