@@ -100,7 +100,7 @@ namespace RENVILIO.MONITORING
 
             this.KeyUp += (s, e) =>
             {
-                if (e.Key == Key.F10)
+                if (e.Key == Key.System && e.SystemKey == Key.F10)
                 {
                     canSlide = !canSlide;
                 }
@@ -218,10 +218,9 @@ namespace RENVILIO.MONITORING
 
                             pl.Children.Add(dxm);
                         }
-
-                        bIsBreak = false;
                     }
 
+                    bIsBreak = false;
                 }
 
                 isStart = true;
