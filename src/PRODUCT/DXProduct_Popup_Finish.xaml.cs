@@ -511,6 +511,7 @@ namespace RENVILIO.PRODUCT
                     a.No = list[i].No.ToString();
                     a.stop_stdt = DateTime.Parse(list[i].RED_START);
                     a.stop_enddt = DateTime.Parse(list[i].RED_END);
+                    p.Add(a);
                 }
 
                 this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, (Action)(delegate

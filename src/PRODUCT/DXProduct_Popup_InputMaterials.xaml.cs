@@ -159,6 +159,7 @@ namespace RENVILIO.PRODUCT
 				}
 				else
 				{
+					this.item = ret[0];
 					this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
 					{
 						this.itm_cd.Content = ret[0].itm_cd;

@@ -103,7 +103,7 @@ namespace RENVILIO.PRODUCT
                     il[i].pok_05 = CheckValue(lbpVal5.Content.ToString()) ? '1' : '0';
 
                     var value = DXProc.Set<ENTITIES.QMC130>(eDB.ERP, eSP.POP_SET_QMC100, il[i]);
-                    if (value == 1) { Tag = "1"; }
+                    if (value == 1) { Tag = "1"; qc_no = il[i].qc_no; }
                 }
 
                 DXMessageBox.Show("검사내용이 저장되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Asterisk);
