@@ -163,7 +163,7 @@ namespace RENVILIO.MANAGER
                 try
                 {
                     ENTITIES.P_AndonDepart _ = gridDepart.SelectedItem as ENTITIES.P_AndonDepart;
-                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonDepart>(eDB.POP, eSP.PAR_DEL, _);
+                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonDepart>(eDB.POP, eSP.PAD_DEL, _);
 
                     if (cnt == 1)
                     {
@@ -187,6 +187,7 @@ namespace RENVILIO.MANAGER
             try
             {
                 ENTITIES.P_AndonCategory _ = new P_AndonCategory();
+                gridCategory.ItemsSource = null;
                 List<ENTITIES.P_AndonCategory> list = DXProc.Get<ENTITIES.P_AndonCategory>(eDB.POP, eSP.PAC_GET, _);
 
                 if (list == null || list.Count == 0)

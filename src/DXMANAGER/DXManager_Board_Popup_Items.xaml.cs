@@ -1,3 +1,4 @@
+using RENVILIO.ENTITIES;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -8,9 +9,12 @@ namespace RENVILIO.MANAGER
     /// </summary>
     public partial class DXManager_Board_Popup_Items : UserControl
     {
-        public DXManager_Board_Popup_Items()
+        public DXManager_Board_Popup_Items(P_IotDevice device)
         {
             InitializeComponent();
+            PDV_Name.Content = device.PDV_Name;
+            PDV_IP.Content = device.PDV_IP;
+            mc_cd.Content = device.mc_cd;
         }
     }
 }

@@ -50,6 +50,17 @@ namespace RENVILIO.Tests
         }
 
         [Fact]
+        public void MDT2List_ReturnsNullWithoutATableOrWhenAValueDoesNotConvert()
+        {
+            var dt = new DataTable();
+            dt.Columns.Add("so_sq", typeof(string));
+            dt.Rows.Add("not a number");
+
+            Assert.Null(DbMSSQL.mDT2List<BOX120>(null));
+            Assert.Null(DbMSSQL.mDT2List<BOX120>(dt));
+        }
+
+        [Fact]
         public void MProcDT_AgainstAnUnreachableServer_ReturnsNullWithTheError()
         {
             DbMSSQL.setConString("pw", "user", "RENVILIO", "127.0.0.1");
