@@ -167,7 +167,6 @@ namespace DevExpress.Xpf.Grid
 
     public abstract class DataViewBase : FrameworkContentElement
     {
-        string searchString;
         internal GridControl Grid;
 
         public bool AllowEditing { get; set; } = true;
@@ -175,10 +174,8 @@ namespace DevExpress.Xpf.Grid
 
         public string SearchString
         {
-            get => searchString;
             set
             {
-                searchString = value;
                 Grid.Items.Filter = string.IsNullOrEmpty(value) ? (Predicate<object>)null : row => Grid.Columns.OfType<GridColumn>()
                     .Any(c => Convert.ToString(row.GetType().GetProperty(c.FieldName)?.GetValue(row)).Contains(value));
             }
