@@ -96,8 +96,7 @@ namespace DevExpress.Xpf.Grid
             {
                 view = value;
                 view.Grid = this;
-                IsReadOnly = !view.AllowEditing;
-                if (view.AutoWidth) ColumnWidth = new DataGridLength(1, DataGridLengthUnitType.Star);
+                view.Apply();
             }
         }
 
@@ -169,8 +168,18 @@ namespace DevExpress.Xpf.Grid
     {
         internal GridControl Grid;
 
-        public bool AllowEditing { get; set; } = true;
-        public bool AutoWidth { get; set; }
+        bool allowEditing = true, autoWidth;
+
+        // XAML 은 뷰를 속성보다 먼저 그리드에 넘기므로, 붙기 전후 어느 쪽에서 정해도 그리드에 반영한다.
+        public bool AllowEditing { get => allowEditing; set { allowEditing = value; Apply(); } }
+        public bool AutoWidth { get => autoWidth; set { autoWidth = value; Apply(); } }
+
+        internal void Apply()
+        {
+            if (Grid == null) return;
+            Grid.IsReadOnly = !allowEditing;
+            if (autoWidth) Grid.ColumnWidth = new DataGridLength(1, DataGridLengthUnitType.Star);
+        }
 
         public string SearchString
         {
