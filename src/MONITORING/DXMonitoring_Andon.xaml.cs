@@ -98,6 +98,9 @@ namespace RENVILIO.MONITORING
 
             this.Unloaded += (s, e) => { th.Abort(); th1.Abort(); };
 
+            Focusable = true;
+            this.Loaded += (s, e) => Focus();
+
             this.KeyUp += (s, e) =>
             {
                 if (e.Key == Key.System && e.SystemKey == Key.F10)

@@ -208,7 +208,7 @@ namespace RENVILIO.PRODUCT
             {
                 try
                 {
-                    DXWindow win = new DXWindow() { Width = 800, Height = 430 };
+                    DXWindow win = new DXWindow() { SizeToContent = SizeToContent.WidthAndHeight };
                     var wc = new DXProduct_Popup_Unoper2(items.wc_cd, items.mc_cd, items.wo_no);
                     wc.Unloaded += (ss, ee) =>
                     {

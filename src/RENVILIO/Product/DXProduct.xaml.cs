@@ -255,8 +255,7 @@ namespace RENVILIO.PRODUCT
                     return;
                 }
                 DXWindow window = new DXWindow();
-                window.Width = 800;
-                window.Height = 430;
+                window.SizeToContent = SizeToContent.WidthAndHeight;
                 DXProduct_Popup_Unoper df = new DXProduct_Popup_Unoper(this.wc_cd, this.mc_cd, (_grid.SelectedItem as PPB200).wo_no);
                 window.Content = df;
                 window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
