@@ -29,7 +29,7 @@ namespace RENVILIO
                 {
                     mw.ShowDialog();
                 }
-                catch { }
+                catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
 
             };
 
@@ -50,7 +50,7 @@ namespace RENVILIO
                 {
                     mw.ShowDialog();
                 }
-                catch { }
+                catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
 
             };
 
@@ -72,7 +72,7 @@ namespace RENVILIO
                 {
                     mw.ShowDialog();
                 }
-                catch { }
+                catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
 
             };
 
@@ -94,7 +94,7 @@ namespace RENVILIO
                 {
                     mw.ShowDialog();
                 }
-                catch { }
+                catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
 
             };
 
@@ -116,7 +116,7 @@ namespace RENVILIO
                 {
                     mw.ShowDialog();
                 }
-                catch { }
+                catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
 
             };
 

@@ -32,10 +32,10 @@ namespace RENVILIO.LIB
         // SP 실행하면서 DataSet 반환
         public static DataSet mProcDS(eSP procedure, object ModelField, object CommonField, ref string strError, ref Int32? TotalQuery)
         {
+            SqlConnection sqlConn = new SqlConnection();
             try
             {
                 _mSqlErrorMsg = "";
-                SqlConnection sqlConn = new SqlConnection();
                 sqlConn.ConnectionString = DbMSSQL._mConString;
                 sqlConn.Open();
                 SqlDataAdapter sqlAdapter = new SqlDataAdapter(procedure.ToString(), sqlConn);
@@ -62,6 +62,7 @@ namespace RENVILIO.LIB
             {
                 strError = "Exception :" + e.Message; ;
                 _mSqlErrorMsg = "Exception :" + e.Message;
+                sqlConn.Close();
                 return null;
             }
         }
