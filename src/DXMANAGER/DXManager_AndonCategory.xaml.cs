@@ -46,6 +46,7 @@ namespace RENVILIO.MANAGER
                     for (int i = 0; i < list.Count; i++)
                     {
                         int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonCategory>(eDB.POP, eSP.PAC_SET, list[i]);
+                        if (cnt != 1) return;
                     }
 
                     DXMessageBox.Show("저장 되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -101,6 +102,7 @@ namespace RENVILIO.MANAGER
                     for (int i = 0; i < list.Count; i++)
                     {
                         int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonReason>(eDB.POP, eSP.PAR_SET, list[i]);
+                        if (cnt != 1) return;
                     }
 
                     DXMessageBox.Show("저장 되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -150,6 +152,7 @@ namespace RENVILIO.MANAGER
                     for (int i = 0; i < list.Count; i++)
                     {
                         int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonDepart>(eDB.POP, eSP.PAD_SET, list[i]);
+                        if (cnt != 1) return;
                     }
 
                     DXMessageBox.Show("저장 되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -205,8 +208,8 @@ namespace RENVILIO.MANAGER
             try
             {
                 ENTITIES.P_AndonReason _ = new P_AndonReason();
-                _.PAC_Idx = (gridCategory.SelectedItem as ENTITIES.P_AndonCategory).PAC_Idx;
                 gridReason.ItemsSource = null;
+                _.PAC_Idx = (gridCategory.SelectedItem as ENTITIES.P_AndonCategory).PAC_Idx;
                 List<ENTITIES.P_AndonReason> list = DXProc.Get<ENTITIES.P_AndonReason>(eDB.POP, eSP.PAR_GET, _);
 
                 if (list == null || list.Count == 0)

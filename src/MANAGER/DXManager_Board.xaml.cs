@@ -55,6 +55,7 @@ namespace RENVILIO.MANAGER
                     for (int i = 0; i < list.Count; i++)
                     {
                         int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_IotDevice>(eDB.POP, eSP.PMatching_SET, list[i]);
+                        if (cnt != 1) return;
                     }
 
                     DXMessageBox.Show("저장 되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);
