@@ -91,7 +91,7 @@ namespace RENVILIO.POJANG
             {
                 if (checkNull())
                 {
-                    dbSet1();
+                    if (!dbSet1()) return;
                     dbSet2();
                     dbSet4();
                 }
@@ -100,7 +100,7 @@ namespace RENVILIO.POJANG
             {
                 if (checkNull())
                 {
-                    dbSet1();
+                    if (!dbSet1()) return;
                     dbSet2();
                     dbSet3();
                 }
@@ -178,7 +178,7 @@ namespace RENVILIO.POJANG
                     {
                         if (checkNull())
                         {
-                            dbSet1();
+                            if (!dbSet1()) return;
                             dbSet2();
                             dbSet3();
                         }
@@ -253,17 +253,26 @@ namespace RENVILIO.POJANG
                 pv.SelectedIndex = 0;
                 return false;
             }
-            if (Convert.ToInt32(so_qty.Content) < Convert.ToInt32(insp_qty.Text))
+            try
             {
-                DevExpress.Xpf.Core.DXMessageBox.Show("검사수량은 잔여지시수량을 넘을 수 없습니다.", "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
-                insp_qty.Focus();
-                pv.SelectedIndex = 0;
-                return false;
+                if (Convert.ToInt32(so_qty.Content) < Convert.ToInt32(insp_qty.Text))
+                {
+                    DevExpress.Xpf.Core.DXMessageBox.Show("검사수량은 잔여지시수량을 넘을 수 없습니다.", "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
+                    insp_qty.Focus();
+                    pv.SelectedIndex = 0;
+                    return false;
+                }
+                if (Convert.ToInt32(insp_qty.Text) < Convert.ToInt32(pack_qty.Text))
+                {
+                    DevExpress.Xpf.Core.DXMessageBox.Show("포장수량은 검사수량을 넘을 수 없습니다.", "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
+                    pack_qty.Focus();
+                    pv.SelectedIndex = 0;
+                    return false;
+                }
             }
-            if (Convert.ToInt32(insp_qty.Text) < Convert.ToInt32(pack_qty.Text))
+            catch (Exception ex)
             {
-                DevExpress.Xpf.Core.DXMessageBox.Show("포장수량은 검사수량을 넘을 수 없습니다.", "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
-                pack_qty.Focus();
+                DevExpress.Xpf.Core.DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
                 pv.SelectedIndex = 0;
                 return false;
             }
@@ -285,7 +294,7 @@ namespace RENVILIO.POJANG
             return true;
         }
 
-        void dbSet1()
+        bool dbSet1()
         {
             try
             {
@@ -328,10 +337,12 @@ namespace RENVILIO.POJANG
 
                     btnFinishSt1.Visibility = Visibility.Visible;
                 }
+                return ret == 1;
             }
             catch (Exception ex)
             {
                 DevExpress.Xpf.Core.DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
             }
         }
 
@@ -341,6 +352,7 @@ namespace RENVILIO.POJANG
             {
                 if (listBadItems.Count > 0)
                 {
+                    bool failed = false;
                     for (int i = 0; i < listBadItems.Count; i++)
                     {
                         BOX120 box120 = new BOX120();
@@ -363,7 +375,7 @@ namespace RENVILIO.POJANG
                             lbFinish3.Content = (i + 1) + " / " + listBadItems.Count;
                             Thread.Sleep(100);
                             lbFinish2.Content = "1 / 1";
-                            if (i == listBadItems.Count - 1)
+                            if (i == listBadItems.Count - 1 && !failed)
                             {
                                 lbFinishSt3.Content = "완료";
                                 lbFinishSt3.Foreground = new SolidColorBrush(Color.FromRgb(22, 188, 0));
@@ -374,6 +386,7 @@ namespace RENVILIO.POJANG
                         }
                         else
                         {
+                            failed = true;
                             lbFinishSt3.Content = "실패";
                             lbFinishSt3.Foreground = new SolidColorBrush(Color.FromRgb(253, 55, 56));
 

@@ -63,22 +63,32 @@ namespace RENVILIO.POJANG
             {
                 case 0:
                     return "ㄱ";
+                case 1:
+                    return "ㄲ";
                 case 2:
                     return "ㄴ";
                 case 3:
                     return "ㄷ";
+                case 4:
+                    return "ㄸ";
                 case 5:
                     return "ㄹ";
                 case 6:
                     return "ㅁ";
                 case 7:
                     return "ㅂ";
+                case 8:
+                    return "ㅃ";
                 case 9:
                     return "ㅅ";
+                case 10:
+                    return "ㅆ";
                 case 11:
                     return "ㅇ";
                 case 12:
                     return "ㅈ";
+                case 13:
+                    return "ㅉ";
                 case 14:
                     return "ㅊ";
                 case 15:
