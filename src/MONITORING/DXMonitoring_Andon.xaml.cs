@@ -91,12 +91,13 @@ namespace RENVILIO.MONITORING
             Thread th = new Thread(new ParameterizedThreadStart(StartM));
 
             Thread th1 = new Thread(new ThreadStart(Run));
+            th.IsBackground = th1.IsBackground = true;
 
             ThreadPool.QueueUserWorkItem(new WaitCallback(Slide));
             th.Start();
             th1.Start();
 
-            this.Unloaded += (s, e) => { th.Abort(); th1.Abort(); };
+            this.Unloaded += (s, e) => { th.Abort(); th1.Abort(); isUnloaded = true; };
 
             Focusable = true;
             this.Loaded += (s, e) => Focus();
@@ -262,10 +263,11 @@ namespace RENVILIO.MONITORING
         }
 
         bool canSlide = true;
+        volatile bool isUnloaded = false;
         int slide = 1;
         public void Slide(object o)
         {
-            while (true)
+            while (!isUnloaded)
             {
                 try
                 {
@@ -326,7 +328,7 @@ namespace RENVILIO.MONITORING
                 }
                 catch (Exception e)
                 {
-                    DXMessageBox.Show(e.Message);
+                    this.Dispatcher.Invoke(new Action(() => DXMessageBox.Show(e.Message)));
                 }
                 finally
                 {

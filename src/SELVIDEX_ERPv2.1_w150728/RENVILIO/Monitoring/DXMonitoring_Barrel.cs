@@ -58,6 +58,7 @@ namespace RENVILIO.MONITORING
 
             Thread th = new Thread(new ParameterizedThreadStart(StartM));
             Thread th1 = new Thread(new ThreadStart(Run));
+            th.IsBackground = th1.IsBackground = true;
             th.Start();
             th1.Start();
             Unloaded += (s, e) =>
