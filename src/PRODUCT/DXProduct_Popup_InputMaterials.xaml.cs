@@ -71,8 +71,9 @@ namespace RENVILIO.PRODUCT
 					Window.GetWindow(this).Close();
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				DXMessageBox.Show("EXCEPTION: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
 			}
 		}
 
@@ -98,8 +99,9 @@ namespace RENVILIO.PRODUCT
 					this.controlPanel.Visibility = Visibility.Visible;
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				DXMessageBox.Show("EXCEPTION: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
 			}
 		}
 
@@ -114,7 +116,7 @@ namespace RENVILIO.PRODUCT
 					this.rByte[i] = (byte)this.serial.ReadByte();
 					if (this.rByte[i] == 10)
 					{
-						string str = Encoding.Default.GetString(this.result);
+						string str = Encoding.Default.GetString(this.result, 0, this.nBuffCnt);
 						string barcode = str.Split(new char[]
 						{
 							'\r'
@@ -154,8 +156,8 @@ namespace RENVILIO.PRODUCT
 						this.spec.Content = "";
 						this.stock_wgt.Content = "";
 						this.hds.Content = "";
+						DXMessageBox.Show("해당 바코드의 정보가 등록되어 있지 않습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Exclamation);
 					}));
-					DXMessageBox.Show("해당 바코드의 정보가 등록되어 있지 않습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Exclamation);
 				}
 				else
 				{
@@ -171,7 +173,10 @@ namespace RENVILIO.PRODUCT
 			}
             catch (Exception e)
             {
-                DXMessageBox.Show("EXCEPTION: " + e.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
+                base.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
+                {
+                    DXMessageBox.Show("EXCEPTION: " + e.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
+                }));
             }
         }
 	}

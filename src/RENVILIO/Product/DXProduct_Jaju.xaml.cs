@@ -75,6 +75,7 @@ namespace RENVILIO.PRODUCT
             btnComplete.MouseLeftButtonUp += (s, e) =>
             {
                 var il = _grid.ItemsSource as System.Collections.Generic.List<ENTITIES.QMC130>;
+                if (il == null) { return; }
 
                 for (var i = 0; i < il.Count; i++)
                 {
@@ -90,20 +91,21 @@ namespace RENVILIO.PRODUCT
                     il[i].prc_cd = prc_cd;
                     il[i].wo_no = _wo_no;
 
-                    il[i].ok_01 = CheckValue(lbVal1.Content.ToString()) ? '1' : '0';
-                    il[i].ok_02 = CheckValue(lbVal2.Content.ToString()) ? '1' : '0';
-                    il[i].ok_03 = CheckValue(lbVal3.Content.ToString()) ? '1' : '0';
-                    il[i].ok_04 = CheckValue(lbVal4.Content.ToString()) ? '1' : '0';
-                    il[i].ok_05 = CheckValue(lbVal5.Content.ToString()) ? '1' : '0';
+                    il[i].ok_01 = CheckValue(il[i].val_01, il[i]) ? '1' : '0';
+                    il[i].ok_02 = CheckValue(il[i].val_02, il[i]) ? '1' : '0';
+                    il[i].ok_03 = CheckValue(il[i].val_03, il[i]) ? '1' : '0';
+                    il[i].ok_04 = CheckValue(il[i].val_04, il[i]) ? '1' : '0';
+                    il[i].ok_05 = CheckValue(il[i].val_05, il[i]) ? '1' : '0';
 
-                    il[i].pok_01 = CheckValue(lbpVal1.Content.ToString()) ? '1' : '0';
-                    il[i].pok_02 = CheckValue(lbpVal2.Content.ToString()) ? '1' : '0';
-                    il[i].pok_03 = CheckValue(lbpVal3.Content.ToString()) ? '1' : '0';
-                    il[i].pok_04 = CheckValue(lbpVal4.Content.ToString()) ? '1' : '0';
-                    il[i].pok_05 = CheckValue(lbpVal5.Content.ToString()) ? '1' : '0';
+                    il[i].pok_01 = CheckValue(il[i].pval_01, il[i]) ? '1' : '0';
+                    il[i].pok_02 = CheckValue(il[i].pval_02, il[i]) ? '1' : '0';
+                    il[i].pok_03 = CheckValue(il[i].pval_03, il[i]) ? '1' : '0';
+                    il[i].pok_04 = CheckValue(il[i].pval_04, il[i]) ? '1' : '0';
+                    il[i].pok_05 = CheckValue(il[i].pval_05, il[i]) ? '1' : '0';
 
                     var value = DXProc.Set<ENTITIES.QMC130>(eDB.ERP, eSP.POP_SET_QMC100, il[i]);
                     if (value == 1) { Tag = "1"; qc_no = il[i].qc_no; }
+                    else { return; }
                 }
 
                 DXMessageBox.Show("검사내용이 저장되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -246,6 +248,12 @@ namespace RENVILIO.PRODUCT
                 else { return false; }
             }
             catch { return false; }
+        }
+
+        // 행마다 그 행의 기준값으로 합, 불 체크
+        private bool CheckValue(double? qc, ENTITIES.QMC130 row)
+        {
+            return ((row.msr_min + row.msr_std) < qc) && (qc <= (row.msr_max + row.msr_std));
         }
 
         private void SetOKNG(Border bd, Label lb, bool isOK)
@@ -407,6 +415,9 @@ namespace RENVILIO.PRODUCT
                 lbValue3.Content = "값 입력 대기";
                 lbValue4.Content = "값 입력 대기";
                 lbValue5.Content = "값 입력 대기";
+
+                bdpValue1.Background = bdpValue2.Background = bdpValue3.Background = bdpValue4.Background = bdpValue5.Background = Brushes.Gray;
+                lbpValue1.Content = lbpValue2.Content = lbpValue3.Content = lbpValue4.Content = lbpValue5.Content = "값 입력 대기";
 
                 bdHide1.Visibility = bdHide2.Visibility = bdHide3.Visibility = bdHide4.Visibility = bdHide5.Visibility = Visibility.Visible;
                 bdpHide1.Visibility = bdpHide2.Visibility = bdpHide3.Visibility = bdpHide4.Visibility = bdpHide5.Visibility = Visibility.Visible;

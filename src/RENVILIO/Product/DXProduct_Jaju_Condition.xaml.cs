@@ -147,7 +147,10 @@ namespace RENVILIO.PRODUCT
 
                 _tvQMC300.Nodes.Add(new TreeListNode(itm));
             }
-            catch { }
+            catch (Exception ex)
+            {
+                DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         private void btnComplete_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -170,7 +173,10 @@ namespace RENVILIO.PRODUCT
 
                 Window.GetWindow(this).Close();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
     }
 }

@@ -86,7 +86,7 @@ namespace RENVILIO.PRODUCT
                     eDB.POP, eSP.PAC_GET, PAC);
 
                 if (PAC_list == null)
-                    return;
+                    PAC_list = new List<P_AndonCategory>();
 
                 DXProduct_Popup_CallOfficer_Items items = new DXProduct_Popup_CallOfficer_Items();
 
