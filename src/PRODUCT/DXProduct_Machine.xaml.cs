@@ -141,6 +141,7 @@ namespace RENVILIO.PRODUCT
 
             isStart = true;
             th = new Thread(Run);
+            th.IsBackground = true;
             th.Start();
             this.Unloaded += (s, e) => new Thread(Stop).Start();
         }

@@ -55,7 +55,7 @@ namespace RENVILIO.PRODUCT
 
                 if(DateTime.Now.Hour <= 7)
                 {
-                    if (DateTime.Now.Minute <= 50)
+                    if (DateTime.Now.Hour < 7 || DateTime.Now.Minute <= 50)
                     {
                         ppc100_sm.work_dt = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
                     }
@@ -329,7 +329,7 @@ namespace RENVILIO.PRODUCT
                         ppc100_sm.reg_id = Convert.ToInt32((reg_id.SelectedItem as ComboBoxEditItem).Tag.ToString());
                         ppc100_sm.reg_nm = reg_id.Text;
 
-                        DbSet1();
+                        if (!DbSet1()) return;
                         DbSet2();
                         DbSet3();
                         DbSet5();
@@ -359,6 +359,10 @@ namespace RENVILIO.PRODUCT
                         ppc100_sm.pw_tm = Convert.ToInt32(minutes);
                         ppc100_sm.start_dt = DateTime.Parse(items.fr_tm);
                         ppc100_sm.end_dt = DateTime.Parse(ppc100_sm.to_tm);
+                        if (ppc100_sm.wc_cd == "SM100")
+                        {
+                            ppc100_sm.md_id = lbMold.Tag.ToString();
+                        }
                         if ((reg_id.SelectedItem as ComboBoxEditItem).Tag == null)
                         {
                             DXMessageBox.Show("사용 등록이 필요합니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -367,7 +371,7 @@ namespace RENVILIO.PRODUCT
                         ppc100_sm.reg_id = Convert.ToInt32((reg_id.SelectedItem as ComboBoxEditItem).Tag.ToString());
                         ppc100_sm.reg_nm = reg_id.Text;
 
-                        DbSet1();
+                        if (!DbSet1()) return;
                         DbSet2();
                         DbSet3();
                         DbSet4();
@@ -375,7 +379,7 @@ namespace RENVILIO.PRODUCT
                         DbSetV2();
                     }
                 }
-                catch { }
+                catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
             };
            
             btnFinishSt1.Click += (s, e) =>
@@ -448,7 +452,7 @@ namespace RENVILIO.PRODUCT
                 reg_id.ItemsSource = item;
             }));
             }
-            catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
+            catch (Exception ex) { this.Dispatcher.BeginInvoke((Action)(() => DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error))); }
         }
         public void GetBadList()
         {
@@ -458,7 +462,7 @@ namespace RENVILIO.PRODUCT
                 inst.wc_cd = items.wc_cd;
                 qmb300 = DXProc.Get<QMB300>(eDB.ERP, eSP.POP_GET_QMB300, inst);
             }
-            catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
+            catch (Exception ex) { this.Dispatcher.BeginInvoke((Action)(() => DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error))); }
         }
         public void GetUnOperList()
         {
@@ -520,7 +524,7 @@ namespace RENVILIO.PRODUCT
                 }));
 
             }
-            catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
+            catch (Exception ex) { this.Dispatcher.BeginInvoke((Action)(() => DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error))); }
         }
         //stop_nm,stop_cd
         public void GetUnOper()
@@ -541,7 +545,7 @@ namespace RENVILIO.PRODUCT
                     }
                 }));
             }
-            catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
+            catch (Exception ex) { this.Dispatcher.BeginInvoke((Action)(() => DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error))); }
         }
         public void GetAutoCount()
         {
@@ -560,7 +564,7 @@ namespace RENVILIO.PRODUCT
                     }
                 }));
             }
-            catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
+            catch (Exception ex) { this.Dispatcher.BeginInvoke((Action)(() => DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error))); }
         }
 
         private int GetBadQty()
@@ -621,7 +625,7 @@ namespace RENVILIO.PRODUCT
 
         }
 
-        private void DbSet1()
+        private bool DbSet1()
         {
             try
             {
@@ -640,8 +644,9 @@ namespace RENVILIO.PRODUCT
                     lbFinishSt1.Foreground = new SolidColorBrush(Color.FromRgb(253, 55, 56));
                     btnFinishSt1.Visibility = System.Windows.Visibility.Visible;
                 }
+                return rst == 1;
             }
-            catch (Exception ex) { DXMessageBox.Show("'POP_SET_PPC100_SM' SP Error: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
+            catch (Exception ex) { DXMessageBox.Show("'POP_SET_PPC100_SM' SP Error: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); return false; }
         }
 
         private void DbSet2()
@@ -674,7 +679,7 @@ namespace RENVILIO.PRODUCT
                     }
                 }
             }
-            catch { }
+            catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
 
         private void DbSet3()
@@ -685,6 +690,7 @@ namespace RENVILIO.PRODUCT
                 var now = DateTime.Now;
                 string str = now.ToString("yyyy-MM-dd 00:00:00");
                 DateTime dt = Convert.ToDateTime(str);
+                _ppw100_sm.stop_tm = 0;
 
                 for (int i = 0; i < tvUnOper.Nodes.Count; i++)
                 {
@@ -704,7 +710,7 @@ namespace RENVILIO.PRODUCT
                     TimeSpan span = dt2 - d;
                     double minutes = span.TotalMinutes;
                     ins.stop_tm = Convert.ToInt32(minutes);
-                    _ppw100_sm = ins;
+                    _ppw100_sm.stop_tm += ins.stop_tm;
 
                     var rst = DXProc.Set<PPW100_SM>(eDB.ERP, eSP.POP_SET_PPW100_SM, ins);
                     if (rst == 1)
@@ -793,7 +799,7 @@ namespace RENVILIO.PRODUCT
                 PPC100_Work_V2 inst = new PPC100_Work_V2();
                 if (DateTime.Now.Hour <= 7)
                 {
-                    if (DateTime.Now.Minute <= 40)
+                    if (DateTime.Now.Hour < 7 || DateTime.Now.Minute <= 40)
                     {
                         inst.work_dt = items.wo_dt.AddDays(-1).ToString("yyyy-MM-dd");
                     }
@@ -831,7 +837,7 @@ namespace RENVILIO.PRODUCT
                 inst.to_tm = ppc100_sm.to_tm;
                 inst.stop_tm = _ppw100_sm.stop_tm;
 
-                DateTime dt = Convert.ToDateTime(ppc100_sm.fr_tm);
+                DateTime dt = Convert.ToDateTime(items.fr_tm);
                 TimeSpan span = (DateTime.Now) - dt;
                 inst.real_tm = span.TotalMinutes - _ppw100_sm.stop_tm;// 설비 실가동 시간
 
@@ -867,8 +873,7 @@ namespace RENVILIO.PRODUCT
                     Window.GetWindow(this).Close();
                 }
             }
-            catch
-            { }
+            catch (Exception ex) { DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
 
         private void btnClear_MouseLeftButtonUp(object s, MouseButtonEventArgs e)

@@ -160,6 +160,11 @@ namespace RENVILIO.PRODUCT
                     return;
                 }
 
+                foreach (ComboBoxEditItem item in cbWarehouse.Items)
+                {
+                    if (item.Tag.ToString() == warehouse_key) { cbWarehouse.SelectedItem = item; }
+                }
+
                 if (warehouse_key == (cbWarehouse.SelectedItem as ComboBoxEditItem).Tag.ToString())
                 {
                     for(int m = 0; m < this.machineList.Count; m++)

@@ -390,7 +390,7 @@ namespace RENVILIO.PRODUCT
             {
                 try
                 {
-                    if (wo_no.Content.ToString().Length > 0)
+                    if (wo_no.Content.ToString().Length > 0 && _grid.SelectedItem != null)
                     {
                         DXWindow wd = new DXWindow();
                         DXProduct_Popup_PWList ddd = new DXProduct_Popup_PWList(wo_no.Content.ToString(), wc_cd, (_grid.SelectedItem as PPB200).itm_cd.ToString(), (_grid.SelectedItem as PPB200).prc_cd, (_grid.SelectedItem as PPB200).ref_wono);

@@ -313,7 +313,7 @@ namespace RENVILIO.PRODUCT
 
                 if (ppz110List == null)
                 {
-                    return;
+                    ppz110List = new List<PPZ110>();
                 }
                 else
                 {
@@ -405,7 +405,7 @@ namespace RENVILIO.PRODUCT
             catch (Exception ex)
             {
                 DXMessageBox.Show("ERROR: " + ex.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
-                return DateTime.Now;
+                throw;
             }
         }
 

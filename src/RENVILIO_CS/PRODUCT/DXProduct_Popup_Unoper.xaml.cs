@@ -71,7 +71,7 @@ namespace RENVILIO.PRODUCT
                 List<PPZ110> ppz110s = DXProc.Get<PPZ110>(eDB.ERP, eSP.POP_GET_PPZ110, ppz110);
                 if (ppz110s == null)
                 {
-                    return;
+                    ppz110s = new List<PPZ110>();
                 }
 
                 for (int i = 0; i < ppz110s.Count; i++)
@@ -162,7 +162,7 @@ namespace RENVILIO.PRODUCT
             catch (Exception e1)
             {
                 DXMessageBox.Show("ERROR: " + e1.Message, "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
-                return DateTime.Now;
+                throw;
             }
         }
 

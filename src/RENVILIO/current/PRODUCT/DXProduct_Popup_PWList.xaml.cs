@@ -131,6 +131,7 @@ namespace RENVILIO.PRODUCT
             InitializeComponent();
 
             this.MouseEnter += (s, e) => {
+                if(gridBackground.Background != Brushes.Gray)
                 gridBackground.Background = Brushes.DarkGray;
             };
 
