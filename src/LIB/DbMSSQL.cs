@@ -60,7 +60,7 @@ namespace RENVILIO.LIB
             }
             catch (Exception e)
             {
-                strError = "Exception :" + e.Message; ;
+                strError = "Exception :" + e.Message;
                 _mSqlErrorMsg = "Exception :" + e.Message;
                 sqlConn.Close();
                 return null;
@@ -99,10 +99,10 @@ namespace RENVILIO.LIB
             }
 
 
-            SqlParameter outputIdParam = new SqlParameter("@TotalQuery", SqlDbType.Int) { Direction = ParameterDirection.Output };
-            SqlParameter outputIdParam2 = new SqlParameter("@sVal", SqlDbType.VarChar, 200) { Direction = ParameterDirection.Output };
-            paramList.Add(outputIdParam);
-            paramList.Add(outputIdParam2);
+            SqlParameter totalQueryParam = new SqlParameter("@TotalQuery", SqlDbType.Int) { Direction = ParameterDirection.Output };
+            SqlParameter sValParam = new SqlParameter("@sVal", SqlDbType.VarChar, 200) { Direction = ParameterDirection.Output };
+            paramList.Add(totalQueryParam);
+            paramList.Add(sValParam);
 
             return paramList;
         }

@@ -19,9 +19,7 @@ namespace RENVILIO.LIB
                 setSqlConnString(target);
                 DataTable dt = DbMSSQL.mProcDT(esp, item, cm, ref strError, ref TotalQuery);
 
-                List<T> lst = DbMSSQL.mDT2List<T>(dt);
-
-                return lst;
+                return DbMSSQL.mDT2List<T>(dt);
             }
             catch (Exception)
             {
@@ -38,7 +36,7 @@ namespace RENVILIO.LIB
                 Common cm = new Common();
 
                 setSqlConnString(target);
-                DataTable dt = DbMSSQL.mProcDT(esp, item, cm, ref strError, ref TotalQuery);
+                DbMSSQL.mProcDT(esp, item, cm, ref strError, ref TotalQuery);
                 if (strError != "")
                 {
                     if (strError.StartsWith("RET:", StringComparison.Ordinal))
@@ -80,7 +78,7 @@ namespace RENVILIO.LIB
                 Common cm = new Common();
 
                 setSqlConnString(target);
-                DataTable dt = DbMSSQL.mProcDT(esp, item, cm, ref strError, ref TotalQuery);
+                DbMSSQL.mProcDT(esp, item, cm, ref strError, ref TotalQuery);
 
                 if (strError != "")
                 {
