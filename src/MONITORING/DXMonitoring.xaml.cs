@@ -18,8 +18,8 @@ namespace RENVILIO.MONITORING
             InitializeComponent();
             btnClose.MouseEnter += (s, e) =>
             {
-                (s as System.Windows.Controls.Border).Background = new SolidColorBrush(Color.FromRgb((byte)253, (byte)55, (byte)56));
-                ((((s as System.Windows.Controls.Border).Child) as System.Windows.Controls.Label)).Foreground = Brushes.White;
+                (s as Border).Background = new SolidColorBrush(Color.FromRgb(253, 55, 56));
+                ((s as Border).Child as Label).Foreground = Brushes.White;
             };
 
             btnClose.MouseLeftButtonUp += (s, e) =>
@@ -33,8 +33,8 @@ namespace RENVILIO.MONITORING
 
             btnClose.MouseLeave += (s, e) =>
             {
-                (s as System.Windows.Controls.Border).Background = new SolidColorBrush(Color.FromRgb((byte)3, (byte)78, (byte)162));
-                ((((s as System.Windows.Controls.Border).Child) as System.Windows.Controls.Label)).Foreground = new SolidColorBrush(Color.FromRgb((byte)3, (byte)78, (byte)162));
+                (s as Border).Background = new SolidColorBrush(Color.FromRgb(3, 78, 162));
+                ((s as Border).Child as Label).Foreground = new SolidColorBrush(Color.FromRgb(3, 78, 162));
             };
 
 

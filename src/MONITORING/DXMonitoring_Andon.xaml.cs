@@ -44,7 +44,7 @@ namespace RENVILIO.MONITORING
                 ((s as Border).Child as Label).Foreground = new SolidColorBrush(Color.FromRgb(3, 78, 162));
             };
 
-            ttt();
+            GetDevice();
 
             btnPrev.MouseEnter += (s, e) =>
             {
@@ -130,7 +130,7 @@ namespace RENVILIO.MONITORING
             }
         }
 
-        public void ttt()
+        public void GetDevice()
         {
             try
             {
@@ -167,9 +167,6 @@ namespace RENVILIO.MONITORING
                 bool bIsBreak = true;
                 while (bIsBreak)
                 {
-                    PageViewItem pvi = new PageViewItem();
-                    pvi.Visibility = Visibility.Hidden;
-
                     WrapPanel pl = null;
                     for (int p = 0; p < dvs.Count; p++)
                     {
@@ -294,8 +291,6 @@ namespace RENVILIO.MONITORING
                         if (nMsg % 3 == 0)
                         {
 
-                            Action action = null;
-
                             nMsg = 0;
 
                             ENTITIES.P_AndonStatus item = new ENTITIES.P_AndonStatus();
@@ -310,7 +305,7 @@ namespace RENVILIO.MONITORING
                             }
                             else
                             {
-                                this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, action = new Action(() =>
+                                this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
                                 {
                                     for (int i = 0; i < ret.Count; i++)
                                     {

@@ -44,7 +44,7 @@ namespace RENVILIO.MONITORING
                 (((s as Border).Child) as Label).Foreground = new SolidColorBrush(Color.FromRgb(3, 78, 162)); 
             };
 
-            ttt();
+            GetDevice();
 
             Thread th = new Thread(new ParameterizedThreadStart(StartM));
             Thread th1 = new Thread(new ThreadStart(Run));
@@ -79,7 +79,7 @@ namespace RENVILIO.MONITORING
             }
         }
 
-        public void ttt()
+        public void GetDevice()
         {
             try
             {

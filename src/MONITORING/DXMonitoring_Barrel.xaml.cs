@@ -32,7 +32,7 @@ namespace RENVILIO.MONITORING
             InitializeComponent();
             btnClose.MouseEnter += (s, e) =>
             {
-                (s as Border).Background = new SolidColorBrush(Color.FromRgb((byte)253, (byte)55, (byte)56));
+                (s as Border).Background = new SolidColorBrush(Color.FromRgb(253, 55, 56));
                 ((s as Border).Child as Label).Foreground = Brushes.White;
             };
 
@@ -54,7 +54,7 @@ namespace RENVILIO.MONITORING
                 ((s as Border).Child as Label).Foreground = new SolidColorBrush(Color.FromRgb(3, 78, 162));
             };
 
-            ttt();
+            GetDevice();
 
             Thread th = new Thread(new ParameterizedThreadStart(StartM));
             Thread th1 = new Thread(new ThreadStart(Run));
@@ -131,7 +131,7 @@ namespace RENVILIO.MONITORING
             }
         }
 
-        public void ttt()
+        public void GetDevice()
         {
             try
             {
@@ -173,9 +173,6 @@ namespace RENVILIO.MONITORING
                 while (chk)
                 {
                     #region
-                    PageViewItem p = new PageViewItem();
-                    p.Visibility = System.Windows.Visibility.Collapsed;
-
                     WrapPanel wp = null;
                     for (int i = 0; i < mc_nm.Count; i++)
                     {
@@ -292,10 +289,6 @@ namespace RENVILIO.MONITORING
             _mc_cd = mc_cd;
             _mc_nm = mc_nm;
             _ip = device_ip;
-
-            this._mc_cd = mc_cd;
-            this._mc_nm = mc_nm;
-            this._ip = device_ip;
 
             mc_name.Content = mc_nm;
             mc_name1.Content = mc_nm;
