@@ -68,8 +68,8 @@ namespace RENVILIO.MANAGER
             {
                 try
                 {
-                    ENTITIES.P_IotDevice _ = _gridDevice.SelectedItem as ENTITIES.P_IotDevice;
-                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_IotDevice>(eDB.POP, eSP.PMatching_DEL, _);
+                    ENTITIES.P_IotDevice device = _gridDevice.SelectedItem as ENTITIES.P_IotDevice;
+                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_IotDevice>(eDB.POP, eSP.PMatching_DEL, device);
 
                     if (cnt == 1)
                     {

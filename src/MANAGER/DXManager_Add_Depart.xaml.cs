@@ -19,10 +19,10 @@ namespace RENVILIO.MANAGER
             {
                 try
                 {
-                    P_AndonDepart pc = new P_AndonDepart();
-                    pc.PAD_Code = PAD_Code.Text.ToString();
-                    pc.PAD_Name = PAD_Name.Text.ToString();
-                    int iRslt = DXProc.Set(eDB.POP, eSP.PAD_SET, pc);
+                    P_AndonDepart depart = new P_AndonDepart();
+                    depart.PAD_Code = PAD_Code.Text;
+                    depart.PAD_Name = PAD_Name.Text;
+                    int iRslt = DXProc.Set(eDB.POP, eSP.PAD_SET, depart);
                     if (iRslt == 1)
                     {
                         DXMessageBox.Show("저장 되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);

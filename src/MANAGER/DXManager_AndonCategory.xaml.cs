@@ -59,8 +59,8 @@ namespace RENVILIO.MANAGER
             {
                 try
                 {
-                    ENTITIES.P_AndonCategory _ = gridCategory.SelectedItem as ENTITIES.P_AndonCategory;
-                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonCategory>(eDB.POP, eSP.PAC_DEL, _);
+                    ENTITIES.P_AndonCategory category = gridCategory.SelectedItem as ENTITIES.P_AndonCategory;
+                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonCategory>(eDB.POP, eSP.PAC_DEL, category);
 
                     if (cnt == 1)
                     {
@@ -115,8 +115,8 @@ namespace RENVILIO.MANAGER
             {
                 try
                 {
-                    ENTITIES.P_AndonReason _ = gridReason.SelectedItem as ENTITIES.P_AndonReason;
-                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonReason>(eDB.POP, eSP.PAR_DEL, _);
+                    ENTITIES.P_AndonReason reason = gridReason.SelectedItem as ENTITIES.P_AndonReason;
+                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonReason>(eDB.POP, eSP.PAR_DEL, reason);
 
                     if (cnt == 1)
                     {
@@ -165,8 +165,8 @@ namespace RENVILIO.MANAGER
             {
                 try
                 {
-                    ENTITIES.P_AndonDepart _ = gridDepart.SelectedItem as ENTITIES.P_AndonDepart;
-                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonDepart>(eDB.POP, eSP.PAD_DEL, _);
+                    ENTITIES.P_AndonDepart depart = gridDepart.SelectedItem as ENTITIES.P_AndonDepart;
+                    int cnt = RENVILIO.LIB.DXProc.Set<ENTITIES.P_AndonDepart>(eDB.POP, eSP.PAD_DEL, depart);
 
                     if (cnt == 1)
                     {
@@ -189,9 +189,9 @@ namespace RENVILIO.MANAGER
         {
             try
             {
-                ENTITIES.P_AndonCategory _ = new P_AndonCategory();
+                ENTITIES.P_AndonCategory category = new P_AndonCategory();
                 gridCategory.ItemsSource = null;
-                List<ENTITIES.P_AndonCategory> list = DXProc.Get<ENTITIES.P_AndonCategory>(eDB.POP, eSP.PAC_GET, _);
+                List<ENTITIES.P_AndonCategory> list = DXProc.Get<ENTITIES.P_AndonCategory>(eDB.POP, eSP.PAC_GET, category);
 
                 if (list == null || list.Count == 0)
                 {
@@ -207,10 +207,10 @@ namespace RENVILIO.MANAGER
         {
             try
             {
-                ENTITIES.P_AndonReason _ = new P_AndonReason();
+                ENTITIES.P_AndonReason reason = new P_AndonReason();
                 gridReason.ItemsSource = null;
-                _.PAC_Idx = (gridCategory.SelectedItem as ENTITIES.P_AndonCategory).PAC_Idx;
-                List<ENTITIES.P_AndonReason> list = DXProc.Get<ENTITIES.P_AndonReason>(eDB.POP, eSP.PAR_GET, _);
+                reason.PAC_Idx = (gridCategory.SelectedItem as ENTITIES.P_AndonCategory).PAC_Idx;
+                List<ENTITIES.P_AndonReason> list = DXProc.Get<ENTITIES.P_AndonReason>(eDB.POP, eSP.PAR_GET, reason);
 
                 if (list == null || list.Count == 0)
                 {
@@ -226,9 +226,9 @@ namespace RENVILIO.MANAGER
         {
             try
             {
-                ENTITIES.P_AndonDepart _ = new P_AndonDepart();
+                ENTITIES.P_AndonDepart depart = new P_AndonDepart();
                 gridDepart.ItemsSource = null;
-                List<ENTITIES.P_AndonDepart> list = DXProc.Get<ENTITIES.P_AndonDepart>(eDB.POP, eSP.PAD_GET, _);
+                List<ENTITIES.P_AndonDepart> list = DXProc.Get<ENTITIES.P_AndonDepart>(eDB.POP, eSP.PAD_GET, depart);
 
                 if (list == null || list.Count == 0)
                 {

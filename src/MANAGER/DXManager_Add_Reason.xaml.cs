@@ -7,33 +7,35 @@ using RENVILIO.ENTITIES;
 namespace RENVILIO.MANAGER
 {
     /// <summary>
-    /// DXManager_Add_Category.xaml에 대한 상호 작용 논리
+    /// DXManager_Add_Reason.xaml에 대한 상호 작용 논리
     /// </summary>
-    public partial class DXManager_Add_Category : UserControl
+    public partial class DXManager_Add_Reason : UserControl
     {
-        public DXManager_Add_Category()
+        public DXManager_Add_Reason(int PAC_Idx)
         {
             InitializeComponent();
-
+            
             btnSave.MouseLeftButtonUp += (s, e) =>
             {
                 try
                 {
-                    P_AndonCategory pc = new P_AndonCategory();
-                    pc.PAC_Code = PAC_Code.Text.ToString();
-                    pc.PAC_Name = PAC_Name.Text.ToString();
-                    int iRslt = DXProc.Set(eDB.POP, eSP.PAC_SET, pc);
+                    P_AndonReason reason = new P_AndonReason();
+                    reason.PAC_Idx = PAC_Idx;
+                    reason.PAR_Code = PAR_Code.Text;
+                    reason.PAR_Name = PAR_Name.Text;
+                    int iRslt = DXProc.Set(eDB.POP, eSP.PAR_SET, reason);
                     if (iRslt == 1)
                     {
                         DXMessageBox.Show("저장 되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);
                     }
                 }
-                catch {}
+                catch { }
                 finally
                 {
                     Window.GetWindow(this).Close();
                 }
             };
+
 
         }
     }

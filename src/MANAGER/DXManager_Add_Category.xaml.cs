@@ -7,35 +7,33 @@ using RENVILIO.ENTITIES;
 namespace RENVILIO.MANAGER
 {
     /// <summary>
-    /// DXManager_Add_Reason.xaml에 대한 상호 작용 논리
+    /// DXManager_Add_Category.xaml에 대한 상호 작용 논리
     /// </summary>
-    public partial class DXManager_Add_Reason : UserControl
+    public partial class DXManager_Add_Category : UserControl
     {
-        public DXManager_Add_Reason(int PAC_Idx)
+        public DXManager_Add_Category()
         {
             InitializeComponent();
-            
+
             btnSave.MouseLeftButtonUp += (s, e) =>
             {
                 try
                 {
-                    P_AndonReason pc = new P_AndonReason();
-                    pc.PAC_Idx = PAC_Idx;
-                    pc.PAR_Code = PAR_Code.Text.ToString();
-                    pc.PAR_Name = PAR_Name.Text.ToString();
-                    int iRslt = DXProc.Set(eDB.POP, eSP.PAR_SET, pc);
+                    P_AndonCategory category = new P_AndonCategory();
+                    category.PAC_Code = PAC_Code.Text;
+                    category.PAC_Name = PAC_Name.Text;
+                    int iRslt = DXProc.Set(eDB.POP, eSP.PAC_SET, category);
                     if (iRslt == 1)
                     {
                         DXMessageBox.Show("저장 되었습니다.", "알림", MessageBoxButton.OK, MessageBoxImage.Information);
                     }
                 }
-                catch { }
+                catch {}
                 finally
                 {
                     Window.GetWindow(this).Close();
                 }
             };
-
 
         }
     }
