@@ -34,8 +34,8 @@ namespace RENVILIO.POJANG
                         if (IsHangul(ch))
                         {
                             int uniValue = (ch - 0xAC00);
-                            int jongInt = uniValue / (21 * 28);
-                            ss += GetChosung(jongInt);
+                            int chosungIndex = uniValue / (21 * 28);
+                            ss += GetChosung(chosungIndex);
                         }
                     }
 

@@ -24,7 +24,7 @@ namespace RENVILIO.POJANG
         TextBox tBox;
         List<DXPojang_Popup_Finish_BadItems> listBadItems = new List<DXPojang_Popup_Finish_BadItems>();
         int n = 0;
-        List<QM200> ret;
+        List<QM200> qm200;
 
         public DXPojang_Popup_Finish()
         {
@@ -50,8 +50,8 @@ namespace RENVILIO.POJANG
             {
                 try
                 {
-                    DXPojang_Popup_Finish_BadItems danger = new DXPojang_Popup_Finish_BadItems(++n, ret) { Margin = new Thickness(0, 5, 0, 0) };
-                    danger.bdCount.MouseLeftButtonUp += (ss, ee) => {
+                    DXPojang_Popup_Finish_BadItems badItem = new DXPojang_Popup_Finish_BadItems(++n, qm200) { Margin = new Thickness(0, 5, 0, 0) };
+                    badItem.bdCount.MouseLeftButtonUp += (ss, ee) => {
                         if (tBox != null)
                         {
                             tBox.Background = Brushes.White;
@@ -61,7 +61,7 @@ namespace RENVILIO.POJANG
                         tBox.Background = Brushes.Yellow;
                         (ss as Border).Background = Brushes.Yellow;
                     };
-                    danger.tbCount.GotFocus += (ss, ee) =>
+                    badItem.tbCount.GotFocus += (ss, ee) =>
                     {
                         if (tBox != null)
                         {
@@ -72,11 +72,11 @@ namespace RENVILIO.POJANG
                         tBox.Background = Brushes.Yellow;
                         (tBox.Parent as Border).Background = Brushes.Yellow;
                     };
-                    danger.btnClear.MouseLeftButtonUp += btnClear_MouseLeftButtonUp;
-                    spBadList.Children.Add(danger);
+                    badItem.btnClear.MouseLeftButtonUp += btnClear_MouseLeftButtonUp;
+                    spBadList.Children.Add(badItem);
                     svBadList.ScrollToBottom();
-                    danger.tbCount.Focus();
-                    listBadItems.Add(danger);
+                    badItem.tbCount.Focus();
+                    listBadItems.Add(badItem);
                 }
                 catch (Exception ex)
                 {
@@ -276,15 +276,15 @@ namespace RENVILIO.POJANG
                 pv.SelectedIndex = 0;
                 return false;
             }
-            foreach (DXPojang_Popup_Finish_BadItems danger in listBadItems)
+            foreach (DXPojang_Popup_Finish_BadItems badItem in listBadItems)
             {
-                if (danger.cbBadItems.Text == "")
+                if (badItem.cbBadItems.Text == "")
                 {
                     DevExpress.Xpf.Core.DXMessageBox.Show("불량사유는 반드시 선택해야 합니다.", "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
                     pv.SelectedIndex = 1;
                     return false;
                 }
-                if (danger.tbCount.Text == "")
+                if (badItem.tbCount.Text == "")
                 {
                     DevExpress.Xpf.Core.DXMessageBox.Show("불량사유에 대한 수량을 입력해야 합니다.", "ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
                     pv.SelectedIndex = 1;
@@ -467,9 +467,9 @@ namespace RENVILIO.POJANG
         {
             try
             {
-                DXPojang_Popup_Finish_BadItems danger = ((s as Border).Parent as Grid).Parent as DXPojang_Popup_Finish_BadItems;
-                danger.Visibility = System.Windows.Visibility.Hidden;
-                listBadItems.Remove(danger);
+                DXPojang_Popup_Finish_BadItems badItem = ((s as Border).Parent as Grid).Parent as DXPojang_Popup_Finish_BadItems;
+                badItem.Visibility = System.Windows.Visibility.Hidden;
+                listBadItems.Remove(badItem);
                 int cnt = 0;
                 foreach (DXPojang_Popup_Finish_BadItems item in listBadItems)
                 {
@@ -528,7 +528,7 @@ namespace RENVILIO.POJANG
             try
             {
                 QM200 param = new QM200();
-                ret = DXProc.Get(eDB.QMS, eSP.POP_GET_QM200, param);
+                qm200 = DXProc.Get(eDB.QMS, eSP.POP_GET_QM200, param);
             }
             catch (Exception ex)
             {
