@@ -27,7 +27,7 @@ namespace RENVILIO.PRODUCT
         public string mc_nm = "";
         public bool isStart = false;
 
-        SolidColorBrush scbSelectedMachine = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)162, (byte)0, (byte)255));
+        SolidColorBrush scbSelectedMachine = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(162, 0, 255));
 
         Thread th;
         #endregion
@@ -41,13 +41,13 @@ namespace RENVILIO.PRODUCT
             btnMachine.MouseEnter += (s, e) =>
             {
                 if(btnMachine.Background != scbSelectedMachine)
-                     (s as Border).Background =  new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)3, (byte)3, (byte)100));
+                     (s as Border).Background =  new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(3, 3, 100));
              };
 
             btnMachine.MouseLeave += (s, e) =>
             {
                 if (btnMachine.Background != scbSelectedMachine)
-                    btnMachine.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)0, (byte)128));
+                    btnMachine.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 0, 128));
             };
             
             bdOperStatus.MouseLeftButtonUp += (s, e) =>
@@ -159,7 +159,7 @@ namespace RENVILIO.PRODUCT
 
         public void UnSelect()
         {
-            btnMachine.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)0, (byte)128));
+            btnMachine.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 0, 128));
         }
 
         void Refresh(object o)
@@ -343,27 +343,27 @@ namespace RENVILIO.PRODUCT
                 wo_no.Content = "";
                 itm_cd.Content = "";
                 cnt.Content = "0";
-                bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)45, (byte)45, (byte)45));
+                bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(45, 45, 45));
                 (bdOperStatus.Child as Label).Content = "작업대기";
             }));
         }
 
         public void LampRed()
         {
-            bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)253, (byte)55, (byte)56)); 
+            bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(253, 55, 56)); 
 
             (bdOperStatus.Child as Label).Content = "비가동";
         }
 
         public void LampYellow()
         {
-            bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)254, (byte)149, (byte)44));
+            bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(254, 149, 44));
             (bdOperStatus.Child as Label).Content = "대기";
         }
 
         public void LampGreen()
         {
-            bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)22, (byte)188, (byte)0));
+            bdOperStatus.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(22, 188, 0));
             (bdOperStatus.Child as Label).Content = "가동중";
         }
         #endregion

@@ -333,7 +333,7 @@ namespace RENVILIO.PRODUCT
                         DbSet2();
                         DbSet3();
                         DbSet5();
-                        DBSet6();
+                        DbSet6();
                         DbSetV2();
                     }
                 }
@@ -375,7 +375,7 @@ namespace RENVILIO.PRODUCT
                         DbSet2();
                         DbSet3();
                         DbSet4();
-                        DBSet6();
+                        DbSet6();
                         DbSetV2();
                     }
                 }
@@ -405,12 +405,12 @@ namespace RENVILIO.PRODUCT
             uothd.Start();
             Thread ct = new Thread(GetAutoCount);
             ct.Start();
-            Thread ksr = new Thread(GetQMZ300);
-            ksr.Start();
+            Thread qmc300thd = new Thread(GetQMC300);
+            qmc300thd.Start();
 
         }
 
-        private void GetQMZ300()
+        private void GetQMC300()
         {
             try
             {
@@ -772,7 +772,7 @@ namespace RENVILIO.PRODUCT
             catch { }
         }
 
-        private void DBSet6()
+        private void DbSet6()
         {
             try
             {
