@@ -1,5 +1,4 @@
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.WindowsUI;
 using RENVILIO.LIB;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using System.Threading;
 using DevExpress.Xpf;
 using DevExpress.Xpf.LayoutControl;
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.WindowsUI;
 using System.Windows.Media.Animation;
 using RENVILIO.LIB;
 using P = RENVILIO.ENTITIES;
